@@ -105,7 +105,7 @@ public class DoughSceneController : MonoBehaviour {
 	public void moveTutorialToNextIngridient () {
 		// Once every ingredient is in the bowl, the index equals Count and no further hint is set.
 		if (indexOfIngridient < ingridientsOnTable.Count) {
-			Tutorial.GetComponent<IngridientTutorial> ().setNewIngridientForTutorial (ingridientsOnTable[indexOfIngridient].transform.position, fillPoint);
+			Tutorial.GetComponent<IngridientTutorial> ().setNewIngridientForTutorial (ingridientsOnTable[indexOfIngridient].transform.position, fillPoint, false);
 		}
 	}
 

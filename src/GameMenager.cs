@@ -61,6 +61,7 @@ public class GameMenager : MonoBehaviour {
     if (instance == null) {
       instance = this;
       DontDestroyOnLoad (gameObject);
+      InitPlayerPrefsAndUnlockItems ();
     } else if (instance != this)
       Destroy (gameObject);
   }

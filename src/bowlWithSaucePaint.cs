@@ -123,6 +123,7 @@ public class bowlWithSaucePaint : MonoBehaviour, IDragHandler, IEventSystemHandl
         if (col.gameObject.name == "Plate")
         {
             sauceImage.active = true;
+            GameMenager.instance.pizza.putSauceOnPizza = true;
             // Sound needs both the music flag and the sound flag at 1.
             if (SoundManager.musicOn == 1 && SoundManager.soundOn == 1)
             {
