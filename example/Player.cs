@@ -204,7 +204,7 @@ namespace PizzaExample
         /// <summary>Pixels of the texture that hold the sauce's colour.</summary>
         public static int SaucePixels(Texture2D tex)
         {
-            var sauce = GameObject.Find("Canvas").GetComponent<PaintDemoController>().paintColor;
+            var sauce = Scenes.SauceColor;
             int count = 0;
             foreach (var pixel in tex.GetPixels()) if (pixel.r == sauce.r && pixel.g == sauce.g && pixel.b == sauce.b) count++;
             return count;

@@ -311,6 +311,8 @@ namespace PizzaExample
             mill.forAnimation.AddComponent<AudioSource>();
         }
 
+        public static readonly Color SauceColor = new Color(0.8f, 0.1f, 0.05f);
+
         // Drag the sauce bowl over the pizza and paint.
         static void PaintWithSauce()
         {
@@ -318,7 +320,7 @@ namespace PizzaExample
             var canvas = Canvas();
             Obj("topy", canvas, 0, 700);
             var paint = c.paintController = canvas.AddComponent<PaintDemoController>();
-            paint.paintColor = new Color(0.8f, 0.1f, 0.05f);
+            paint.paintColor = SauceColor;
             var pizzaBase = Img("pizzaBase", canvas);
             var mask = Img("mask", pizzaBase);
             c.CanvasMachine = Obj("CanvasMachine", mask);
