@@ -10,6 +10,20 @@ using Xunit;
 /// <summary>One test a job, played as a player plays it.</summary>
 public class JobTests : TestGame
 {
+    /// <summary>From the toppings or cheeses panel on to baking, and back with the baking panel's back button.</summary>
+    static CheeseToppingSceneController ToBakingAndBack()
+    {
+        var c = C<CheeseToppingSceneController>();
+        if (c.toppingsPanel.active) c.forward();
+        c.forward();
+        Game.RunUntilScene("BakeAndSeasonings");
+        Engine.Frame();
+        C<Baking_Seasoning_SceneController>().Back();
+        Game.RunUntilScene("CheesesAndToppings");
+        Engine.Frame();
+        return C<CheeseToppingSceneController>();
+    }
+
     static Topping Topping(string name) => Game.Data.toppings.toppingsCatgegories.SelectMany(c => c.toppings).First(t => t.name == name);
 
     [Fact]
@@ -166,14 +180,7 @@ public class JobTests : TestGame
         c.scrollMeat.transform.GetChild(0).GetComponent<ToppingChooseFromMenuBtn>().TakeThisTopping();
         Player.TapPizza(pizza, 10, 10);
         Player.TapPizza(pizza, -10, 10);
-        c.forward();
-        c.forward();
-        Game.RunUntilScene("BakeAndSeasonings");
-        Engine.Frame();
-        C<Baking_Seasoning_SceneController>().Back();
-        Game.RunUntilScene("CheesesAndToppings");
-        Engine.Frame();
-        c = C<CheeseToppingSceneController>();
+        c = ToBakingAndBack();
         Assert.True(c.cheesesPanel.active);
         Assert.Equal(2, c.pizza.transform.childCount);
     }
@@ -331,15 +338,8 @@ public class JobTests : TestGame
         Engine.Run(8);
         Assert.NotEqual("action", c.TutorialCheeses.GetComponent<Animator>().state);
 
-        c.back();
-        c.forward();
-        c.forward();
-        Game.RunUntilScene("BakeAndSeasonings");
-        Engine.Frame();
-        C<Baking_Seasoning_SceneController>().Back();
-        Game.RunUntilScene("CheesesAndToppings");
+        c = ToBakingAndBack();
         Engine.Run(8);
-        c = C<CheeseToppingSceneController>();
         Assert.False(c.tutorialsEnabled);
         Assert.NotEqual("action", c.TutorialCheeses.GetComponent<Animator>().state);
     }

@@ -33,7 +33,7 @@ namespace UnityEngine
             roots.Clear(); coroutines.Clear(); toDestroy.Clear(); buildList.Clear(); Exceptions.Clear();
             Camera.all.Clear();
             activeScene = pendingScene = -1;
-            Time.time = 0; Time.frameCount = 0;
+            Time.time = 0;
             Input.Reset();
         }
 
@@ -49,7 +49,6 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameStep;
             Time.time += FrameStep;
-            Time.frameCount++;
             for (int round = 0; round < 10; round++)
             {
                 var toStart = Behaviours().OfType<MonoBehaviour>().Where(b => !b.started && b.enabled).ToList();

@@ -46,7 +46,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; }
         public GameObject gameObject => this;
-        public int layer;
 
         public GameObject() : this("GameObject") { }
         public GameObject(string name)

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     /// <summary>The host sets the pointer and the button; down and up are true only in the frame of the change.</summary>
@@ -41,7 +40,6 @@ namespace UnityEngine
     {
         public static Logger unityLogger { get; } = new Logger();
         public static void Log(object message) { if (unityLogger.logEnabled) Console.WriteLine(message); }
-        public static void LogWarning(object message) => Log("Warning: " + message);
         public static void LogError(object message) => Log("Error: " + message);
     }
 
@@ -55,8 +53,6 @@ namespace UnityEngine
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save() { }
     }
 }
