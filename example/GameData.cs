@@ -96,21 +96,14 @@ namespace PizzaExample
             return data;
         }
 
-        static GameObject Child(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
         // Children: 1 the dough's picture, 2 its name, 3 the choose button.
         static GameObject DoughButtonPrefab()
         {
             var prefab = Engine.Prefab("DoughBtn");
-            Child(prefab, "bg");
-            Child(prefab, "picture").AddComponent<Image>();
-            Child(prefab, "text").AddComponent<Image>();
-            var choose = Child(prefab, "choose");
+            Scenes.Obj("bg", prefab);
+            Scenes.Obj("picture", prefab).AddComponent<Image>();
+            Scenes.Obj("text", prefab).AddComponent<Image>();
+            var choose = Scenes.Obj("choose", prefab);
             choose.AddComponent<Button>();
             choose.AddComponent<DoughChooseBtn>();
             return prefab;
@@ -123,8 +116,8 @@ namespace PizzaExample
             prefab.AddComponent<Image>();
             prefab.AddComponent<Button>();
             prefab.AddComponent<ToppingChooseFromMenuBtn>();
-            Child(prefab, "lock").active = false;
-            Child(Child(prefab, "label"), "text").AddComponent<Text>();
+            Scenes.Obj("lock", prefab).active = false;
+            Scenes.Obj("text", Scenes.Obj("label", prefab)).AddComponent<Text>();
             return prefab;
         }
 
@@ -138,17 +131,17 @@ namespace PizzaExample
             cut.name = name;
             for (int line = 0; line < 2; line++)
             {
-                var p1 = Child(prefab, "p1_" + line);
+                var p1 = Scenes.Obj("p1_" + line, prefab);
                 p1.transform.localPosition = new Vector3(-20 + 40 * line, 40, 0);
-                var p2 = Child(prefab, "p2_" + line);
+                var p2 = Scenes.Obj("p2_" + line, prefab);
                 p2.transform.localPosition = new Vector3(-20 + 40 * line, -40, 0);
                 p2.tag = "endPoint";
                 p2.AddComponent<Collider2D>();
                 cut.points.Add(new Point { p1 = p1, p2 = p2 });
             }
-            cut.part1 = Child(prefab, "part1").AddComponent<Animator>();
-            cut.part2 = Child(prefab, "part2").AddComponent<Animator>();
-            cut.part3 = Child(prefab, "part3").AddComponent<Animator>();
+            cut.part1 = Scenes.Obj("part1", prefab).AddComponent<Animator>();
+            cut.part2 = Scenes.Obj("part2", prefab).AddComponent<Animator>();
+            cut.part3 = Scenes.Obj("part3", prefab).AddComponent<Animator>();
             return prefab;
         }
 
@@ -160,9 +153,9 @@ namespace PizzaExample
             prefab.AddComponent<Animator>();
             var move = prefab.AddComponent<OnMainSceneScriptForMoveObjects>();
             move.character_or_order = true;
-            Child(prefab, "walkIn").transform.localPosition = new Vector3(300, 0, 0);
+            Scenes.Obj("walkIn", prefab).transform.localPosition = new Vector3(300, 0, 0);
             var moveController = prefab.AddComponent<CharMoveController>();
-            moveController.text = Child(prefab, "text");
+            moveController.text = Scenes.Obj("text", prefab);
             moveController.text.AddComponent<Text>();
             moveController.moveTimeDevideWith = 4;
             var reactions = prefab.AddComponent<CharController>();
