@@ -37,7 +37,7 @@ namespace UnityEngine
             Input.Reset();
         }
 
-        /// <summary>Turns an object into an asset (a prefab): out of every scene, it never runs.</summary>
+        /// <summary>A new object that is an asset (a prefab): out of every scene, it never runs; Instantiate copies it.</summary>
         public static GameObject Prefab(string name)
         {
             var go = new GameObject(name) { asset = true };
