@@ -123,6 +123,13 @@ namespace UnityEngine
                     if (!b.awoken && !b.destroyed && g.activeInHierarchy) { b.awoken = true; Invoke(b, "Awake", null); }
         }
 
+        /// <summary>An object that went inactive in the hierarchy loses its coroutines; one that became active wakes.</summary>
+        internal static void ActivationChanged(GameObject go, bool wasActive)
+        {
+            if (wasActive && !go.activeInHierarchy) StopCoroutinesIn(go);
+            if (!wasActive && go.activeInHierarchy) AwakeIn(go);
+        }
+
         static IEnumerable<GameObject> Subtree(GameObject go) =>
             new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Subtree(c.gameObject)));
 
@@ -170,7 +177,7 @@ namespace UnityEngine
             bool more;
             try { more = c.routine.MoveNext(); }
             catch (Exception e) { Report(e); more = false; }
-            if (!more || c.stopped) { c.stopped = true; coroutines.Remove(c); return; }
+            if (!more || c.stopped) { Stop(c); return; }
             c.waitFor = c.routine.Current;
             c.yieldTick = tick;
             c.resumeAt = c.waitFor is WaitForSeconds w ? Time.time + w.seconds : Time.time + FrameStep / 2;
@@ -182,20 +189,26 @@ namespace UnityEngine
             foreach (var c in coroutines.ToList())
             {
                 if (c.stopped) continue;
-                if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.stopped = true; coroutines.Remove(c); continue; }
+                if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { Stop(c); continue; }
                 if (c.yieldTick < tick && due(c)) Step(c);
             }
         }
 
+        static void Stop(Coroutine c)
+        {
+            c.stopped = true;
+            coroutines.Remove(c);
+        }
+
         internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (var c in coroutines.Where(c => c.owner == (object)owner).ToList()) { c.stopped = true; coroutines.Remove(c); }
+            foreach (var c in coroutines.Where(c => c.owner == (object)owner).ToList()) Stop(c);
         }
 
         internal static void StopCoroutinesIn(GameObject go)
         {
             var owners = new HashSet<GameObject>(Subtree(go));
-            foreach (var c in coroutines.Where(c => owners.Contains(c.owner.gameObject)).ToList()) { c.stopped = true; coroutines.Remove(c); }
+            foreach (var c in coroutines.Where(c => owners.Contains(c.owner.gameObject)).ToList()) Stop(c);
         }
 
         // Destroying: at the end of the frame.

@@ -65,8 +65,7 @@ namespace UnityEngine
             if (value == activeSelfValue) return;
             bool was = activeInHierarchy;
             activeSelfValue = value;
-            if (was && !activeInHierarchy) Engine.StopCoroutinesIn(this);
-            if (!was && activeInHierarchy) Engine.AwakeIn(this);
+            Engine.ActivationChanged(this, was);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

@@ -44,8 +44,7 @@ namespace UnityEngine
             if (newParent != null) newParent.children.Add(this);
             else if (!gameObject.asset) Engine.roots.Add(gameObject);
             if (worldPositionStays) position = world;
-            if (was && !gameObject.activeInHierarchy) Engine.StopCoroutinesIn(gameObject);
-            if (!was && gameObject.activeInHierarchy) Engine.AwakeIn(gameObject);
+            Engine.ActivationChanged(gameObject, was);
         }
 
         public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
