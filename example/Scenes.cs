@@ -92,6 +92,13 @@ namespace PizzaExample
             return go;
         }
 
+        // The cheese and seasoning hints: the "action" clip ends by starting the idle wait again.
+        static void CheeseHint(GameObject go)
+        {
+            var hint = go.AddComponent<CheeseTutorial>();
+            go.GetComponent<Animator>().AddState("action", 2, hint.startCourAgain);
+        }
+
         static List<GameObject> Points(GameObject parent, string name, params float[] xy)
         {
             var points = new List<GameObject>();
@@ -250,6 +257,7 @@ namespace PizzaExample
             hint.image = go.GetComponent<Image>();
             hint.startPoint = Obj("ladleHintStart", parent, 400, 0);
             hint.points = Points(parent, "ladleHintPoint", 400, 0, 0, 0);
+            go.GetComponent<Animator>().AddState("ladleMixing", 2, hint.goBackAndWait7Sec);
             return go;
         }
 
@@ -338,7 +346,8 @@ namespace PizzaExample
             paintBowl.sauceImage = Off(Img("sauce", bowl));
             paintBowl.sprites.AddRange(new[] { GameData.Blank(), GameData.Blank(), GameData.Blank() });
             c.tutorial = Hint("tutorial", canvas);
-            c.tutorial.AddComponent<PaintTutorial>();
+            var paintHint = c.tutorial.AddComponent<PaintTutorial>();
+            c.tutorial.GetComponent<Animator>().AddState("PaintTutorial", 2, paintHint.AnimationFinished_startTimer);
         }
 
         // Shapes named by the lower-cased Shapes value: child 0 the mask, its child 0 the pizza.
@@ -397,7 +406,8 @@ namespace PizzaExample
             c.TutorialTopping = Hint("TutorialTopping", toppings);
             Img("hand", c.TutorialTopping);
             Img("circle", c.TutorialTopping);
-            c.TutorialTopping.AddComponent<ToppingTutorial>();
+            var toppingHint = c.TutorialTopping.AddComponent<ToppingTutorial>();
+            c.TutorialTopping.GetComponent<Animator>().AddState("action", 2, toppingHint.startCounterAgain);
 
             var cheeses = c.cheesesPanel = Off(Obj("cheesesPanel", canvas));
             c.cheesesHolder = Obj("cheesesHolder", cheeses, 0, -500);
@@ -410,7 +420,7 @@ namespace PizzaExample
                 c.cheesesLabelsNames.Add(Off(Label("cheeseLabel" + i, cheeses, -300 + 300 * i, -600)));
             }
             c.TutorialCheeses = Hint("TutorialCheeses", cheeses);
-            c.TutorialCheeses.AddComponent<CheeseTutorial>();
+            CheeseHint(c.TutorialCheeses);
         }
 
         // Bake with the temperature, heaters and timer dials, then season.
@@ -456,7 +466,14 @@ namespace PizzaExample
             c.lamp = Img("lamp", baking);
             c.forwardBtnBakePanel = Off(Btn("forwardBtnBakePanel", baking, 400, 600));
             c.bakingTutorial = Hint("bakingTutorial", baking);
-            c.bakingTutorial.AddComponent<BakingTutorial>().buttonClock = clock;
+            var bakingHint = c.bakingTutorial.AddComponent<BakingTutorial>();
+            bakingHint.buttonClock = clock;
+            bakingHint.obj1 = Img("hiddenByHint1", baking);
+            bakingHint.obj2 = Img("hiddenByHint2", baking);
+            bakingHint.obj3 = Img("hiddenByHint3", baking);
+            bakingHint.obj4 = Img("hiddenByHint4", baking);
+            bakingHint.obj5 = Img("hiddenByHint5", baking);
+            c.bakingTutorial.GetComponent<Animator>().AddState("action", 2, bakingHint.ShowElements, bakingHint.HideElements);
 
             var seasoning = c.panelSeasoning = Off(Obj("panelSeasoning", canvas));
             PizzaArea(seasoning);
@@ -469,7 +486,7 @@ namespace PizzaExample
                 c.labelsNames.Add(Label("seasoningLabel" + i, seasoning, -300 + 300 * i, -600));
             }
             c.seassoningTutorial = Hint("seassoningTutorial", seasoning);
-            c.seassoningTutorial.AddComponent<CheeseTutorial>();
+            CheeseHint(c.seassoningTutorial);
         }
 
         // The courier takes the pizza to the customer, who reacts to it.

@@ -330,8 +330,13 @@ public class JobTests : TestGame
     {
         PlayTo("CheesesAndToppings");
         var c = C<CheeseToppingSceneController>();
+        var toppingHint = c.TutorialTopping.GetComponent<Animator>();
         Engine.Run(7.5f);
-        Assert.Equal("action", c.TutorialTopping.GetComponent<Animator>().state);
+        Assert.Equal("action", toppingHint.state);
+        Engine.Run(2.5f);
+        Assert.False(toppingHint.enabled);
+        Engine.Run(7.5f);
+        Assert.True(toppingHint.enabled);
         c.forward();
         c.cheesesOnTable[0].GetComponent<CheeseController>().SetCurrentCheese();
         Player.TapPizza(Game.Under("Canvas/PizzaArea"));

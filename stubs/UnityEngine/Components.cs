@@ -36,11 +36,11 @@ namespace UnityEngine
             new Sprite { texture = texture, rect = rect };
     }
 
-    /// <summary>Plays named states. The host may give a state a length and an event fired when it has played that long.</summary>
+    /// <summary>Plays named states. The host may give a state a length, an event fired when it has played that long and one fired as it starts.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, (float length, Action onEnd)> states = new Dictionary<string, (float, Action)>();
+        readonly Dictionary<string, (float length, Action onEnd, Action onStart)> states = new Dictionary<string, (float, Action, Action)>();
         float playedFor;
         bool ended;
 
@@ -51,11 +51,12 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 
-        public void AddState(string stateName, float length, Action onEnd) => states[stateName] = (length, onEnd);
+        public void AddState(string stateName, float length, Action onEnd, Action onStart = null) => states[stateName] = (length, onEnd, onStart);
 
         internal void Advance(float deltaTime)
         {
             if (ended || !states.TryGetValue(state, out var s)) return;
+            if (playedFor == 0) s.onStart?.Invoke();
             playedFor += deltaTime;
             if (playedFor >= s.length) { ended = true; s.onEnd?.Invoke(); }
         }
