@@ -121,15 +121,15 @@ namespace PizzaExample
             return prefab;
         }
 
-        // A piece to cut along two lines, from p1 down to p2 (the end point), into three parts.
-        static GameObject PieceForCutting(string name)
+        // A piece to cut along its lines (two, into three parts, unless asked), each from p1 down to p2 (the end point).
+        public static GameObject PieceForCutting(string name, int lines = 2)
         {
             var prefab = Engine.Prefab(name + "ForCut");
             prefab.tag = "forCut";
             prefab.AddComponent<Image>();
             var cut = prefab.AddComponent<ObjForCutting>();
             cut.name = name;
-            for (int line = 0; line < 2; line++)
+            for (int line = 0; line < lines; line++)
             {
                 var p1 = Scenes.Obj("p1_" + line, prefab);
                 p1.transform.localPosition = new Vector3(-20 + 40 * line, 40, 0);

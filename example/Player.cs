@@ -151,33 +151,51 @@ namespace PizzaExample
             Engine.Frame();
         }
 
-        public static void MakeSauce()
+        /// <summary>Takes the ingredients on the table in turn: cuts one that needs it, grinds salt or pepper with the mill, and puts each into the bowl.</summary>
+        public static void PutSauceIngredientsInBowl()
         {
             var c = Game.Controller<SauceSceneCotroller>();
-            var knife = c.knife.GetComponent<Knife>();
-            var tomato = c.ingridientsOnTable[0];
-            Tap(tomato);
-            Engine.Run(2.2f);
-            for (int piece = 0; piece < c.currentIngridient.intCuttingTimes; piece++)
+            foreach (var item in c.ingridientsOnTable)
             {
-                for (int line = 0; line < 2; line++)
+                var drag = item.GetComponent<IngridientDragController>();
+                if (!item.active) continue;
+                if (drag.salt_or_pepper) { Grind(item); continue; }
+                bool cut = drag.RemainingCutts > 0;
+                if (cut) Cut(c, item);
+                Drag(item, c.fillPoint.transform.position, c.bowl);
+                Say("puts the " + (cut ? "cut " : "") + drag.ingridient.name + " into the bowl");
+            }
+        }
+
+        // Taps the ingredient, then cuts each piece that comes onto the stand along each of its lines.
+        static void Cut(SauceSceneCotroller c, GameObject item)
+        {
+            var knife = c.knife.GetComponent<Knife>();
+            Tap(item);
+            Engine.Run(2.2f);
+            for (int piece = 1; c.cuttingPanel.active && piece <= 10; piece++)
+            {
+                int lines = knife.objForCutScript.points.Count;
+                for (int line = 0; line < lines; line++)
                 {
                     var end = knife.objForCutScript.points[knife.objForCutScript.index].p2;
                     knife.OnBeginDrag(Pointer(knife.transform.position));
                     knife.OnDrag(Pointer(end.transform.position));
                     Touch(c.knife, end, "OnTriggerEnter2D");
                     knife.OnEndDrag(Pointer(end.transform.position));
-                    Engine.Run(line == 0 ? 1.2f : piece + 1 < c.currentIngridient.intCuttingTimes ? 4.3f : 2.3f);
+                    Engine.Run(line + 1 < lines ? 1.2f : 2.3f);
                 }
-                Say("cuts piece " + (piece + 1) + " of the " + c.ingridientsOnTable[0].GetComponent<IngridientDragController>().ingridient.name);
+                if (c.cuttingPanel.active) Engine.Run(2);
+                Say("cuts piece " + piece + " of the " + item.GetComponent<IngridientDragController>().ingridient.name);
             }
-            var bowl = c.bowl;
-            Drag(tomato, c.fillPoint.transform.position, bowl);
-            Say("puts the cut tomato into the bowl");
-            var salt = c.ingridientsOnTable[1];
-            Tap(salt);
+        }
+
+        // Taps the salt or pepper over the bowl and turns the mill round it the set number of laps.
+        static void Grind(GameObject item)
+        {
+            Tap(item);
             Engine.Frame();
-            var pepperMill = salt.GetComponent<SaltAndPepperController>();
+            var pepperMill = item.GetComponent<SaltAndPepperController>();
             var mill = pepperMill.mill.GetComponent<MillLunch>();
             mill.OnBeginDrag(Pointer(mill.transform.position));
             for (int lap = 0; lap < pepperMill.circleTimes; lap++)
@@ -188,13 +206,17 @@ namespace PizzaExample
                     Touch(mill.gameObject, star, "OnTriggerEnter2D");
                     Engine.Frame();
                 }
-                Say("turns the mill round the " + c.ingridientsOnTable[1].GetComponent<IngridientDragController>().ingridient.name + ", lap " + (lap + 1));
+                Say("turns the mill round the " + item.GetComponent<IngridientDragController>().ingridient.name + ", lap " + (lap + 1));
             }
             mill.OnEndDrag(Pointer(mill.transform.position));
             Engine.Frame();
-            Drag(c.ingridientsOnTable[2], c.fillPoint.transform.position, bowl);
-            Say("pours the olive oil into the bowl");
-            Mix(c.ladle, bowl, () => c.forwardBtnFinishedSauce.active);
+        }
+
+        public static void MakeSauce()
+        {
+            var c = Game.Controller<SauceSceneCotroller>();
+            PutSauceIngredientsInBowl();
+            Mix(c.ladle, c.bowl, () => c.forwardBtnFinishedSauce.active);
             Say("mixes the sauce");
             Game.Transition();
             Game.RunUntilScene("PaintWithSauce");

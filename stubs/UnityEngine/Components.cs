@@ -49,7 +49,8 @@ namespace UnityEngine
 
         public void Play(string stateName) { state = stateName; playedFor = 0; ended = false; }
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
+        // A disabled animator plays no controller: its bools read false, as in Unity.
+        public bool GetBool(string name) => enabled && bools.TryGetValue(name, out var v) && v;
 
         public void AddState(string stateName, float length, Action onEnd, Action onStart = null) => states[stateName] = (length, onEnd, onStart);
 

@@ -200,9 +200,9 @@ namespace UnityEngine
             coroutines.Remove(c);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
+        internal static void StopCoroutines(MonoBehaviour owner, string methodName = null)
         {
-            foreach (var c in coroutines.Where(c => c.owner == (object)owner).ToList()) Stop(c);
+            foreach (var c in coroutines.Where(c => c.owner == (object)owner && (methodName == null || c.methodName == methodName)).ToList()) Stop(c);
         }
 
         internal static void StopCoroutinesIn(GameObject go)

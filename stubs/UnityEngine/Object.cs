@@ -135,8 +135,11 @@ namespace UnityEngine
         {
             var method = Engine.FindMethod(GetType(), methodName);
             if (method == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            return StartCoroutine((IEnumerator)method.Invoke(this, method.GetParameters().Length == 1 ? new[] { value } : null));
+            var started = StartCoroutine((IEnumerator)method.Invoke(this, method.GetParameters().Length == 1 ? new[] { value } : null));
+            if (started != null) started.methodName = methodName;
+            return started;
         }
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this);
     }
 
@@ -154,6 +157,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal object waitFor;
         internal float resumeAt;
         internal int yieldTick;
