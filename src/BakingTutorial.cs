@@ -90,8 +90,8 @@ public class BakingTutorial : MonoBehaviour {
                     yield break;
                 }
             }
-            // Checked again because the flag can be switched off during the wait.
-            if (tuorialInThisSceneEnabled) { this.GetComponent<Animator>().Play("action"); }
+            // Checked again because the flags can change during the last wait.
+            if (tuorialInThisSceneEnabled && !bakingStartedStopTutorial) { this.GetComponent<Animator>().Play("action"); }
             
         }
     }
@@ -108,7 +108,7 @@ public class BakingTutorial : MonoBehaviour {
                     yield break;
                 }
             }
-            if (tuorialInThisSceneEnabled) { this.GetComponent<Animator>().Play("action"); }
+            if (tuorialInThisSceneEnabled && !bakingStartedStopTutorial) { this.GetComponent<Animator>().Play("action"); }
 
         }
     }

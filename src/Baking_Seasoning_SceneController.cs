@@ -151,13 +151,13 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
             Vector2 vector2 = toppingObjectGO.GetComponent<RectTransform>().sizeDelta;
             Vector2 topp = topping.OnPizzaSprite.textureRect.size;
 
-            float x = 0f;
-            float y = 0f;
+            float x = vector2.x;
+            float y = vector2.y;
             bool done = false;
                         
             // Sprites 17 to 32 px wide are doubled and those 16 or narrower are tripled, with the
-            // same rule for height. A 24 x 10 sprite becomes 48 x 30. If neither side is 32 or
-            // under, the prefab's own size is kept.
+            // same rule for height. A 24 x 10 sprite becomes 48 x 30. A side over 32 keeps the
+            // prefab's own size.
             if(topp.x <= 32 && topp.x > 16)
             {
                 x = topp.x * 2;
@@ -249,7 +249,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
         }
         else
         {
-            temperatureBtn.transform.Rotate(0, 0, temperatureBtn.transform.rotation.z - 60);
+            temperatureBtn.transform.Rotate(0, 0, -60);
 
             // Temperature steps by 50 through 50, 100, 150, 200 and 250. A click at 250 goes back
             // to 50.
@@ -380,7 +380,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
 
                                 if (!GameMenager.instance.pizza.putSauceOnPizza)
                                 {
-                                    texture = PaintUtils.ConvertSpriteToTexture2D(pizza_shapesBaked[k]);
+                                    texture = PaintUtils.ConvertSpriteToTexture2D(pizza_shapesMoreBaked[k]);
                                     shapes[k].transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<RawImage>().texture = texture;
                                 }
 
@@ -541,7 +541,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
         }
         else
         {
-            heatersBtn.transform.Rotate(0, 0, heatersBtn.transform.rotation.z - 90);
+            heatersBtn.transform.Rotate(0, 0, -90);
         }
     }
 

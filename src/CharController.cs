@@ -43,12 +43,12 @@ public class CharController : MonoBehaviour
     }
     //RETURN RANDOM REACTION TXT OR ICO
     public Sprite randomFromHappyList() {
-        // Worked example: with 5 sprites r starts in 0..47; any value above 4 is divided by 12,
-        // which gives 0..3. With 1 sprite, Next(0,0) returns 0.
-        int r = new System.Random().Next(0,12*(reactionsHappy.Count-1));
+        // Worked example: with 5 sprites r starts in 0..59; any value above 4 is taken modulo 5,
+        // so each of 0..4 comes from twelve values. With 1 sprite, r is 0..11 and ends as 0.
+        int r = new System.Random().Next(0,12*reactionsHappy.Count);
         if (r > (reactionsHappy.Count-1) )
         {
-            r = r / 12;
+            r = r % reactionsHappy.Count;
         }
         // Stored so FromHappyListTxt returns the line paired with this sprite.
         index = r;
@@ -56,10 +56,10 @@ public class CharController : MonoBehaviour
     }
     public Sprite randomFromUnHappyList()
     {
-        int r = new System.Random().Next(0, 12 * (reactionsUnhappy.Count-1));
+        int r = new System.Random().Next(0, 12 * reactionsUnhappy.Count);
         if (r > reactionsUnhappy.Count-1)
         {
-            r = r / 12;
+            r = r % reactionsUnhappy.Count;
         }
         index = r;
         return reactionsUnhappy[r];

@@ -47,6 +47,8 @@ public class CharMoveController : MonoBehaviour
           
 
         }
+        // The eased steps leave it short of the point when the divisor is above one.
+        transform.position = moveVector;
       
 
     }

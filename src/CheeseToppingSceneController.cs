@@ -206,8 +206,8 @@ public class CheeseToppingSceneController : MonoBehaviour
             topping.posOnPizza = spr.transform.localPosition;
             Vector2 origSize = spr.GetComponent<RectTransform>().sizeDelta;
             Vector2 spriteBounds = currentTopping.OnPizzaSprite.textureRect.size;
-            float sizeXMulti = 0;
-            float sizeYMulti = 0;
+            float sizeXMulti = origSize.x;
+            float sizeYMulti = origSize.y;
             bool resized =false;
             // Small sprites are enlarged so that seeds stay visible. Sides from 17 to 32 px double
             // and sides of 16 px or less triple. For example, 24x12 becomes 48x36.
@@ -224,7 +224,8 @@ public class CheeseToppingSceneController : MonoBehaviour
                 resized = true;
             }
           
-            // Sprites larger than 32 px on both sides keep the prefab's size.
+            // A side larger than 32 px keeps the prefab's size, so a sprite larger on both sides
+            // keeps it whole.
             if (resized)
             {
                 spr.GetComponent<RectTransform>().sizeDelta = new Vector2(sizeXMulti , sizeYMulti);
@@ -344,9 +345,9 @@ public class CheeseToppingSceneController : MonoBehaviour
             {
                 GameObject.Destroy(child.gameObject);
             }
-            // This empties the saved toppings before the redraw, so nothing comes back from this
-            // list.
-            GameMenager.instance.pizza.toppings = new List<Topping>();
+            // The cheeses are left on the cheese panel, as on coming back from baking, so only the
+            // saved toppings come back in the redraw.
+            GameMenager.instance.pizza.cheeses = new List<Cheese>();
             initToppingsIfBackFromBakeScene();
             ChangeToToppingsPanel();
 
@@ -541,8 +542,8 @@ public class CheeseToppingSceneController : MonoBehaviour
             }
             Vector2 origSize = spr.GetComponent<RectTransform>().sizeDelta;
             Vector2 spriteBounds = top.OnPizzaSprite.textureRect.size;
-            float sizeXMulti = 0;
-            float sizeYMulti = 0;
+            float sizeXMulti = origSize.x;
+            float sizeYMulti = origSize.y;
             bool resized = false;
             if (spriteBounds.x <= 32 && spriteBounds.x > 16) { sizeXMulti = spriteBounds.x * 2; resized = true; }
             else if (spriteBounds.x <= 16)

@@ -29,6 +29,7 @@ public class CheeseTutorial : MonoBehaviour
     public void startCourAgain()
     {
         StopAllCoroutines();
+        counter = 0;
         // Returns the animator to its idle state.
         this.GetComponent<Animator>().Play("df");
         if (this.gameObject.active)

@@ -74,6 +74,8 @@ public class DoughSceneController : MonoBehaviour {
 		// In that case the saved dough is restored and the stretch screen opens directly.
 		if (GameMenager.instance.indexOfScene > SceneManager.GetActiveScene ().buildIndex) {
 			chooseDough (GameMenager.instance.pizza.dough);
+			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().Dough.GetComponent<Image> ().sprite = choosenDough.StetchDough;
+			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().DoughBeforeStretch.GetComponent<Image> ().sprite = choosenDough.DoughPicture;
 			GoToStretchScreen ();
 		} else {
 			ChooseDoughsInit ();

@@ -436,7 +436,10 @@ public class IngridientTutorial : MonoBehaviour
                 if (s.ingridientsOnTable[s.indexOfIngridient - 1] != null && s.ingridientsOnTable[s.indexOfIngridient - 1].GetComponent<IngridientDragController>().salt_or_pepper)
                 {
                     StopAllCoroutines();
-                    StartCoroutine("waitFor1sec");
+                    if (gameObject.active)
+                    {
+                        StartCoroutine("waitFor1sec");
+                    }
                 }
 
                 counter = 6;

@@ -162,10 +162,9 @@ public class Knife : MonoBehaviour, IDragHandler, IEventSystemHandler, IEndDragH
                             // The knife moves along from the end of this line, p2, to the start of
                             // the next line, p1.
                             startPosition = objForCutScript.points[objForCutScript.index].p2.transform.position;
-                            // The index is increased before cutted is set, so it is the next line
-                            // that gets marked.
-                            objForCutScript.index++;
+                            // This line is marked cut before the index moves on to the next one.
                             objForCutScript.points[objForCutScript.index].cutted = true;
+                            objForCutScript.index++;
                             this.transform.SetParent(objForCutScript.points[objForCutScript.index].p1.transform);
                             StartCoroutine("SetToNextStartPoint");
                             Debug.Log("Cut");
@@ -243,9 +242,8 @@ public class Knife : MonoBehaviour, IDragHandler, IEventSystemHandler, IEndDragH
         moveenabled = true;
         TutorialCut.GetComponent<UnityEngine.UI.Image>().enabled = false;
         TutorialCut.active = true;
-        // The cutting hint always points at the first line, points[0], whatever line is now
-        // current.
-        TutorialCut.GetComponent<CuttingTutorial>().ChangePoints(forCut.GetComponent<ObjForCutting>().points[0].p1, forCut.GetComponent<ObjForCutting>().points[0].p2);
+        // The cutting hint points at the line that is now current.
+        TutorialCut.GetComponent<CuttingTutorial>().ChangePoints(forCut.GetComponent<ObjForCutting>().points[objForCutScript.index].p1, forCut.GetComponent<ObjForCutting>().points[objForCutScript.index].p2);
     }
 
     private IEnumerator SetToKnifeStandPoint()

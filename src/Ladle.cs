@@ -214,6 +214,8 @@ public class Ladle : MonoBehaviour, IDragHandler, IEventSystemHandler, IEndDragH
         // Moving the ladle to the last sibling makes it render above the other UI children of its
         // parent while dragged.
         transform.SetSiblingIndex(transform.parent.childCount - 1);
+        // A grab stops the return to startPos, so the ladle follows the pointer at once.
+        StopCoroutine("setRollOnStartPos");
         // Dragging hides the idle ladle hint. In MakeDough this only happens during the
         // doughMaking step.
         if (SceneManager.GetActiveScene().name == "MakeDough" && Camera.main.GetComponent<DoughSceneController>().doughMaking.active)
@@ -282,7 +284,7 @@ public class Ladle : MonoBehaviour, IDragHandler, IEventSystemHandler, IEndDragH
 
     /// <summary>
     /// A lerp factor of 1 snaps the ladle straight to startPos. The loop repeats this every frame
-    /// for 2 s, pinning it there, and then clears learping.
+    /// for 2 s, pinning it there until a new grab stops it, and then clears learping.
     /// </summary>
     private IEnumerator setRollOnStartPos()
     {

@@ -138,6 +138,7 @@ public class LadleTutorial : MonoBehaviour
         this.transform.GetChild(0).gameObject.active = false;
         this.GetComponent<Animator>().Play("entry");
         this.GetComponent<Animator>().enabled = false;
+        StopCoroutine("waitFor7sec");
         StartCoroutine("waitFor7sec");
         image.enabled = false;
         index = 0;
@@ -145,12 +146,13 @@ public class LadleTutorial : MonoBehaviour
     }
     public void startTutorial()
     {
+        StopCoroutine("waitFor7sec");
         StartCoroutine("waitFor7sec");
     }
     public void startTutorialImidiatly()
     {
-        // This checks the DoughSceneController on the camera whatever the active scene is.
-        if(Camera.main.GetComponent<DoughSceneController>().tutorialsEnabled)
+        // Asks the active scene's controller, dough or sauce.
+        if(CheckIfTutorialsEnabled())
             StartCoroutine("ShowTutorial2");
     }
     /// <summary>

@@ -229,9 +229,11 @@ public class MainSceneController : MonoBehaviour
         tutorialDisabled = true;
         tutorialForPhone.active = false;
         phonepart1.GetComponent<Button>().interactable = false;
+        // Ringing is stopped while the animators still run: a disabled one reads "ringing" as
+        // false.
+        start_stop_Ringing();
         phonepart1.GetComponent<Animator>().enabled = false;
         phonepart2.GetComponent<Animator>().enabled = false;
-        start_stop_Ringing();
         character.GetComponent<OnMainSceneScriptForMoveObjects>().StartCoroutine("moveObjectToScene");
         GetRandomOrder();
 
@@ -266,11 +268,12 @@ public class MainSceneController : MonoBehaviour
 
         str += "配料: ";
 
+        // Items are counted as they are written, so no separator follows the last one.
+        int written = 0;
         foreach (var topping in RandomPizza.toppings)
         {
             str += topping.name;
-            // No separator is added after the item that IndexOf reports as last.
-            if (RandomPizza.toppings.IndexOf(topping) != RandomPizza.toppings.Count - 1)
+            if (++written != RandomPizza.toppings.Count)
             {
                 str += ", ";
             }
@@ -279,10 +282,11 @@ public class MainSceneController : MonoBehaviour
 
         str += " \n";
         str += "奶酪: ";
+        written = 0;
         foreach (var cheese in RandomPizza.cheeses)
         {
             str += cheese.name;
-            if (RandomPizza.cheeses.IndexOf(cheese) != RandomPizza.cheeses.Count - 1)
+            if (++written != RandomPizza.cheeses.Count)
             {
                 str += ", ";
             }
@@ -293,10 +297,11 @@ public class MainSceneController : MonoBehaviour
         str += " \n";
         str += "调料品: ";
 
+        written = 0;
         foreach (var seasoning in RandomPizza.seasoning)
         {
             str += seasoning.name;
-            if (RandomPizza.seasoning.IndexOf(seasoning) != RandomPizza.seasoning.Count - 1)
+            if (++written != RandomPizza.seasoning.Count)
             {
                 str += ", ";
             }

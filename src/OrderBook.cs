@@ -33,22 +33,24 @@ public class OrderBook : MonoBehaviour
         }
         text += " \n";
         text += "佐料: ";
+        // Items are counted as they are written, so a repeated item still gets its comma and the
+        // last one none.
+        int written = 0;
         foreach (Topping t in pizza.toppings)
         {
             text += t.name;
-            // IndexOf finds the first matching entry, so with duplicate toppings the comma check
-            // can go wrong and leave a trailing comma.
-            if(pizza.toppings.IndexOf(t) != pizza.toppings.Count-1)
+            if(++written != pizza.toppings.Count)
             {
                 text += ", ";
             }
         }
         text += " \n";
         text += "奶酪: ";
+        written = 0;
         foreach (Cheese c in pizza.cheeses)
         {
             text += c.name;
-			if (pizza.cheeses.IndexOf(c) != pizza.cheeses.Count - 1)
+			if (++written != pizza.cheeses.Count)
 			{
 				text += ", ";
 			}
@@ -57,10 +59,11 @@ public class OrderBook : MonoBehaviour
 		text += "烘烤: " + pizza.bakedOption.ToString();
 		text += " \n";
 		text += "调料品: ";
+		written = 0;
 		foreach (Seasoning s in pizza.seasoning)
 		{
 			text += s.name;
-			if (pizza.seasoning.IndexOf(s) != pizza.seasoning.Count - 1)
+			if (++written != pizza.seasoning.Count)
 			{
 				text += ", ";
 			}

@@ -68,6 +68,7 @@ public class RollingPinController : MonoBehaviour, IDragHandler, IEndDragHandler
 	public void OnEndDrag(PointerEventData eventData)
 	{
 		dragging = false;
+		learping = true;
 		StartCoroutine("setRollOnStartPos");
 		Camera.main.GetComponent<DoughSceneController>().TutorialStretch.GetComponent<DoughStretchTutorial>().counter = 0;
 		Camera.main.GetComponent<DoughSceneController>().TutorialStretch.GetComponent<DoughStretchTutorial>().tutorialEnabled = true;

@@ -220,6 +220,7 @@ public class SauceSceneCotroller : MonoBehaviour
     /// Opens the cutting panel with the first piece; later pieces come from putNextCutObjOnStand.
     /// </summary>
     public void GoToCutting() {
+        indexForCut = 0;
         MakeSauce.active = false;
         cuttingPanel.active = true;
         knife.GetComponent<Knife>().horizontalCut = false;

@@ -143,9 +143,9 @@ public class UIData : MonoBehaviour
     /// </summary>
     public bool Probability(int id)
     {
-        // Range(1, 101) yields 1 to 100, and the test is strict. So id 50 gives true 49 times in
-        // 100, id 1 never and id 101 always.
-        if (UnityEngine.Random.Range(1, 101) < id)
+        // Range(1, 101) yields 1 to 100. So id 50 gives true 50 times in 100, id 1 once in 100
+        // and id 100 always.
+        if (UnityEngine.Random.Range(1, 101) <= id)
         {
             return true;
         }

@@ -75,6 +75,7 @@ public class JobTests : TestGame
         foreach (var part in new[] { "面团: Wholegrain", "形状: Square", "调味汁: 调味汁", "配料: Tuna, egg", "奶酪: Parmesan, Cheddar", "烘烤: 猛火", "调料品: Chili" })
             Assert.Contains(part, text);
         var main = C<MainSceneController>();
+        Assert.False(main.phonepart1.GetComponent<AudioSource>().enabled);
         Assert.Same(Game.Data.orders.orders[0], main.pizza);
         for (int i = 0; i < 30; i++)
         {
@@ -116,6 +117,9 @@ public class JobTests : TestGame
         Engine.Frame();
         var dough = C<DoughSceneController>();
         Assert.True(dough.doughStretching.active);
+        var stretch = dough.doughStretching.transform.GetChild(0).GetComponent<StretchDought>();
+        Assert.Same(Game.Data.doughs.testa[1].DoughPicture, stretch.DoughBeforeStretch.GetComponent<Image>().sprite);
+        Assert.Same(Game.Data.doughs.testa[1].StetchDough, stretch.Dough.GetComponent<Image>().sprite);
         dough.Back();
         Assert.True(dough.doughMaking.active);
         Assert.False(dough.doughStretching.active);
@@ -128,8 +132,32 @@ public class JobTests : TestGame
     [Fact]
     public void Sauce_is_cut_ground_poured_and_mixed_before_painting()
     {
-        PlayTo("MakeSauce");
+        var order = PlayTo("MakeDough");
+        var oil = Game.Data.sauces.sauces[0].ingridients[2];
+        oil.intCuttingTimes = 2;
+        oil.prefabIfForCut = oil.prefabIfForCutHorizontal = GameData.PieceForCutting("Olive", 3);
+        Player.MakeDough(order);
         var c = C<SauceSceneCotroller>();
+        var said = new List<string>();
+        Player.Say = said.Add;
+        Player.PutSauceIngredientsInBowl();
+        Assert.Contains("cuts piece 2 of the Olive oil", said);
+        var hint = c.ladleTutorial.GetComponent<LadleTutorial>();
+        hint.startTutorialImidiatly();
+        Assert.True(hint.image.enabled);
+
+        var ladle = c.ladle.GetComponent<Ladle>();
+        ladle.OnBeginDrag(new PointerEventData());
+        Input.SetPointer(new Vector3(300, -300, 0));
+        ladle.OnDrag(new PointerEventData());
+        ladle.OnEndDrag(new PointerEventData());
+        Engine.Run(0.5f);
+        ladle.OnBeginDrag(new PointerEventData());
+        Input.SetPointer(new Vector3(-200, 100, 0));
+        ladle.OnDrag(new PointerEventData());
+        Engine.Frame();
+        Assert.Equal(new Vector3(-200, 100, 0), c.ladle.transform.position);
+        ladle.OnEndDrag(new PointerEventData());
         Player.MakeSauce();
         Assert.Equal(3, c.indexOfIngridient);
         Assert.Equal("PaintWithSauce", Game.Scene);
@@ -175,14 +203,19 @@ public class JobTests : TestGame
         c.back();
         Engine.Frame();
         Assert.True(c.toppingsPanel.active);
-        Assert.Equal(1, c.pizza.transform.childCount);
+        Assert.Equal(20, c.pizza.transform.childCount);
+        Assert.Equal(20, GameMenager.instance.pizza.toppings.Count);
+        Assert.Empty(GameMenager.instance.pizza.cheeses);
 
-        c.scrollMeat.transform.GetChild(0).GetComponent<ToppingChooseFromMenuBtn>().TakeThisTopping();
+        Topping("Salami").OnPizzaSprite = GameData.Blank(40, 24);
+        c.scrollMeat.transform.GetChild(1).GetComponent<ToppingChooseFromMenuBtn>().TakeThisTopping();
         Player.TapPizza(pizza, 10, 10);
         Player.TapPizza(pizza, -10, 10);
+        Assert.Equal(new Vector2(100, 48), c.pizza.transform.GetChild(21).GetComponent<RectTransform>().sizeDelta);
         c = ToBakingAndBack();
         Assert.True(c.cheesesPanel.active);
-        Assert.Equal(2, c.pizza.transform.childCount);
+        Assert.Equal(22, c.pizza.transform.childCount);
+        Assert.Equal(new Vector2(100, 48), c.pizza.transform.GetChild(21).GetComponent<RectTransform>().sizeDelta);
     }
 
     [Fact]
@@ -236,7 +269,10 @@ public class JobTests : TestGame
         Player.BakeAndSeason(order);
         Assert.False(Player.Deliver());
         var c = C<DeliverSceneController>();
-        Assert.Contains(c.dialogCloud.transform.GetChild(1).GetComponent<Text>().text, c.Character.GetComponent<CharController>().reactionsUnhappytxt);
+        var reactions = c.Character.GetComponent<CharController>();
+        Assert.Contains(c.dialogCloud.transform.GetChild(1).GetComponent<Text>().text, reactions.reactionsUnhappytxt);
+        Assert.InRange(Enumerable.Range(0, 200).Count(_ => reactions.randomFromHappyList() == reactions.reactionsHappy[1]), 60, 140);
+        Assert.InRange(Enumerable.Range(0, 200).Count(_ => reactions.randomFromUnHappyList() == reactions.reactionsUnhappy[1]), 60, 140);
     }
 
     [Fact]

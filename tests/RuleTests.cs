@@ -147,8 +147,8 @@ public class RuleTests : TestGame
         Assert.False(UIData.isNewDay());
         for (int i = 0; i < 200; i++)
         {
-            Assert.False(UIData._Instance.Probability(1));
-            Assert.True(UIData._Instance.Probability(101));
+            Assert.False(UIData._Instance.Probability(0));
+            Assert.True(UIData._Instance.Probability(100));
         }
     }
 
