@@ -146,12 +146,9 @@ public class JobTests : TestGame
         hint.startTutorialImidiatly();
         Assert.True(hint.image.enabled);
 
-        var ladle = c.ladle.GetComponent<Ladle>();
-        ladle.OnBeginDrag(new PointerEventData());
-        Input.SetPointer(new Vector3(300, -300, 0));
-        ladle.OnDrag(new PointerEventData());
-        ladle.OnEndDrag(new PointerEventData());
+        Player.Drag(c.ladle, new Vector3(300, -300, 0));
         Engine.Run(0.5f);
+        var ladle = c.ladle.GetComponent<Ladle>();
         ladle.OnBeginDrag(new PointerEventData());
         Input.SetPointer(new Vector3(-200, 100, 0));
         ladle.OnDrag(new PointerEventData());
