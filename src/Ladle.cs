@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// Drag handler for the mixing ladle. It follows the pointer only after fillreadyforMixing is set,
 /// and it drives the bowl's mixing animation in the MakeDough and MakeSauce scenes.
 /// </summary>
-public class Ladle : MonoBehaviour, IDragHandler, IEventSystemHandler, IEndDragHandler, IBeginDragHandler, IPointerClickHandler
+public class Ladle : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDragHandler, IPointerClickHandler
 {
     /// <summary>
     /// False while the player is dragging. It is set back to true while the ladle returns to

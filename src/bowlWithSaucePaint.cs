@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// Drag handle for the sauce bowl. Painting only starts once btnPaintPressed is set, and on release
 /// the bowl glides back to its start position.
 /// </summary>
-public class bowlWithSaucePaint : MonoBehaviour, IDragHandler, IEventSystemHandler, IEndDragHandler, IBeginDragHandler
+public class bowlWithSaucePaint : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDragHandler
 {
 
     private Vector3 startPos;
