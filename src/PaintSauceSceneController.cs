@@ -106,13 +106,11 @@ public class PaintSauceSceneController : MonoBehaviour
 
 		// Two separate textures are made from the mask: tex stays unpainted, while tex2 is the
 		// surface the painter draws on.
-		Texture2D tex1 = PaintUtils.ConvertSpriteToTexture2D(GameMenager.instance.ShapeMask);
-		Texture2D tex2 = PaintUtils.ConvertSpriteToTexture2D(GameMenager.instance.ShapeMask);
-		tex = tex1;
-		this.tex2 = tex2;
+		tex = PaintUtils.ConvertSpriteToTexture2D(GameMenager.instance.ShapeMask);
+		tex2 = PaintUtils.ConvertSpriteToTexture2D(GameMenager.instance.ShapeMask);
 		paintController.paintSurface = tex2;
 		paintController.unreadableTex2D = tex2;
-		CanvasMachine.GetComponent<RawImage>().texture = (Texture)tex2;
+		CanvasMachine.GetComponent<RawImage>().texture = tex2;
 		CanvasMachine.transform.parent.gameObject.GetComponent<Image>().sprite = GameMenager.instance.mask;
 		CanvasMachine.GetComponent<RawImage>().color = GameMenager.instance.pizza.dough.color;
 		CanvasMachine.transform.parent.transform.parent.gameObject.GetComponent<Image>().color = GameMenager.instance.pizza.dough.color;
