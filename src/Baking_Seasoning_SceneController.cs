@@ -336,12 +336,12 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
                     {
                         yield return new WaitForSeconds(0.3f);
                         Texture2D texture;
-                        int i = ++j;
+                        j++;
                         timeArrow.transform.Rotate(0, 0, -30);
 
                         yield return new WaitForSeconds(1);
 
-                        if (i > 5 && spriteChanged == false)
+                        if (j > 5 && spriteChanged == false)
                         {
                             // Indexes shapes by the sprite list's count, so shapes needs at least
                             // as many entries as pizza_shapesBaked, in the same order.
@@ -372,7 +372,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
 
                         // Runs after the light-baked step, so a long bake passes through both
                         // looks and leaves bakedOption at the later value.
-                        if (i > 8 && spriteChanged2 == false)
+                        if (j > 8 && spriteChanged2 == false)
                         {
                             for (int k = 0; k < pizza_shapesMoreBaked.Count; k++)
                             {
@@ -397,7 +397,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
                             GameMenager.instance.pizza.bakedOption = BakedOption.猛火;
                         }
 
-                        if (i > 12)
+                        if (j > 12)
                         {
                             stopBaking = true;
                             forwardBtnBakePanel.active = true;

@@ -170,7 +170,7 @@ public class DoughSceneController : MonoBehaviour {
 			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().Dough.GetComponent<Image> ().sprite = choosenDough.StetchDough;
 			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().DoughBeforeStretch.GetComponent<Image> ().sprite = choosenDough.DoughPicture;
 			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().doughImage = choosenDough.StetchDough;
-			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().doughImageBeforeStretch = choosenDough.DoughPicture;;
+			doughStretching.transform.GetChild (0).gameObject.GetComponent<StretchDought> ().doughImageBeforeStretch = choosenDough.DoughPicture;
 			LadleTutorial.GetComponent<LadleTutorial> ().startTutorialImidiatly ();
 		}
 	}

@@ -201,7 +201,7 @@ public class Ladle : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDragHan
         {
             // For sauce, the hint parent is switched on and then off in the same call, so it ends
             // up inactive.
-            Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.GetComponent<LadleTutorial>().tutorialEnabled = true;;
+            Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.GetComponent<LadleTutorial>().tutorialEnabled = true;
             Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.transform.parent.gameObject.active = true;
             Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.GetComponent<LadleTutorial>().counter = 0;
             Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.transform.parent.gameObject.active = false;
@@ -321,7 +321,7 @@ public class Ladle : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDragHan
 
         if (SceneManager.GetActiveScene().name == "MakeSauce")
         {
-            Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.GetComponent<LadleTutorial>().tutorialEnabled = true;;
+            Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.GetComponent<LadleTutorial>().tutorialEnabled = true;
             Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.transform.parent.gameObject.active = true;
             Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.GetComponent<LadleTutorial>().counter = 0;
             Camera.main.GetComponent<SauceSceneCotroller>().ladleTutorial.transform.parent.gameObject.active = false;

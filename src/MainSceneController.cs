@@ -387,7 +387,6 @@ public class MainSceneController : MonoBehaviour
         tutorialForPhone.active = true;
         tutorialForPhone.transform.position = startPosOfTut;
         float moveTime = 0.0f;
-        moveTime = 0.0f;
         while (moveTime < 1f)
         {
             moveTime += Time.deltaTime;
