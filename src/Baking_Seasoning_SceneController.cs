@@ -148,11 +148,11 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
                 toppingObjectGO.transform.localScale = new Vector3(1.4f, 1.4f, 1.4f);
             }
 
-            Vector2 vector2 = toppingObjectGO.GetComponent<RectTransform>().sizeDelta;
+            Vector2 origSize = toppingObjectGO.GetComponent<RectTransform>().sizeDelta;
             Vector2 topp = topping.OnPizzaSprite.textureRect.size;
 
-            float x = vector2.x;
-            float y = vector2.y;
+            float x = origSize.x;
+            float y = origSize.y;
             bool done = false;
                         
             // Sprites 17 to 32 px wide are doubled and those 16 or narrower are tripled, with the
@@ -186,7 +186,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour
             }
             else
             {
-                toppingObjectGO.GetComponent<RectTransform>().sizeDelta = vector2;
+                toppingObjectGO.GetComponent<RectTransform>().sizeDelta = origSize;
             }
         }
 
